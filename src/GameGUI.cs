@@ -89,6 +89,8 @@ public class GameGUI : MonoBehaviour {
 		isGameOver=false;
 		isLevelComplete=false;
 		isStart=false;
+		// Game over leaves the time scale at zero, and the engine keeps it across scene loads.
+		Time.timeScale = 1;
 		// Font size scales with the shorter screen side, e.g. 1080 / 36 = 30 on a 1920x1080
 		// screen.
 		guiSkin.customStyles[0].fontSize =  GetFontSize(36); 

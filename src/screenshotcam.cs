@@ -69,7 +69,7 @@ public class screenshotcam : MonoBehaviour
           else
           {
                 transform.position += transform.forward * normalMoveSpeed * Input.GetAxisRaw("Vertical") * 0.1f;
-                transform.position += transform.right * normalMoveSpeed * Input.GetAxisRaw("Horizontal") * 0.2f;
+                transform.position += transform.right * normalMoveSpeed * Input.GetAxisRaw("Horizontal") * 0.1f;
           }
                 
           if (Input.GetKey(KeyCode.Q)) { transform.position += transform.up * climbSpeed * 0.2f; }
