@@ -7,15 +7,13 @@ using UnityEngine;
 // read from stdin in frames of 0.1 s, printing after each line the scene and what the last frame
 // drew, then each object that moved or whose camera changed.
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-Host.Scenes = Scenes.Names;
-Host.Build = Scenes.Build;
 string start = args.Length > 0 ? args[0] : Scenes.Names[0];
 if (!Scenes.Names.Contains(start))
 {
 	Console.Error.WriteLine($"unknown scene {start}; the scenes are {string.Join(", ", Scenes.Names)}");
 	return 1;
 }
-Host.Load(start);
+Scenes.Load(start);
 
 string line;
 while ((line = Console.ReadLine()) != null)

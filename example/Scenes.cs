@@ -8,6 +8,14 @@ public static class Scenes {
 
 	public static readonly string[] Names = { "MainMenu", "BirdSelection", "Pigeon", "Duck", "Crow" };
 
+	// Hands the scene list and this scene code to the engine and loads the scene.
+	public static void Load(string scene)
+	{
+		Host.Scenes = Names;
+		Host.Build = Build;
+		Host.Load(scene);
+	}
+
 	public static void Build(string name)
 	{
 		if (name == "MainMenu")
