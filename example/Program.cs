@@ -25,26 +25,21 @@ while ((line = Console.ReadLine()) != null)
 	switch (word[0])
 	{
 		case "wait":
-			Frames(float.Parse(word[1]));
+			Scenes.Wait(float.Parse(word[1]));
 			break;
 		case "key":
 		case "hold":
 			// K, or keys held together such as LeftShift+W: down for one frame or S seconds, up in the next.
 			KeyCode[] keys = word[1].Split('+').Select(k => Enum.Parse<KeyCode>(k, true)).ToArray();
-			foreach (KeyCode k in keys)
-				Host.Press(k);
-			Frames(word[0] == "key" ? 0.1f : float.Parse(word[2]));
-			foreach (KeyCode k in keys)
-				Host.Release(k);
-			Frames(0.1f);
+			Scenes.Hold(word[0] == "key" ? 0.1f : float.Parse(word[2]), keys);
 			break;
 		case "mouse":
 			Host.MoveMouse(float.Parse(word[1]), float.Parse(word[2]));
-			Frames(0.1f);
+			Scenes.Wait(0.1f);
 			break;
 		case "click":
 			Host.Click(float.Parse(word[1]), float.Parse(word[2]));
-			Frames(0.1f);
+			Scenes.Wait(0.1f);
 			break;
 		case "pref":
 			// As the rest of the game would: a whole number as an int, else a string.
@@ -74,12 +69,6 @@ while ((line = Console.ReadLine()) != null)
 }
 PlayerPrefs.Save();
 return 0;
-
-static void Frames(float seconds)
-{
-	for (int i = 0; i < Math.Round(seconds * 10); i++)
-		Host.Frame(0.1f);
-}
 
 static string Describe(GameObject o)
 {

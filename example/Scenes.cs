@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +15,24 @@ public static class Scenes {
 		Host.Scenes = Names;
 		Host.Build = Build;
 		Host.Load(scene);
+	}
+
+	// Runs frames of 0.1 s for that many seconds.
+	public static void Wait(float seconds)
+	{
+		for (int i = 0; i < Math.Round(seconds * 10); i++)
+			Host.Frame(0.1f);
+	}
+
+	// The keys go down together, stay held for that many seconds and come up in the frame after.
+	public static void Hold(float seconds, params KeyCode[] keys)
+	{
+		foreach (KeyCode key in keys)
+			Host.Press(key);
+		Wait(seconds);
+		foreach (KeyCode key in keys)
+			Host.Release(key);
+		Wait(0.1f);
 	}
 
 	public static void Build(string name)

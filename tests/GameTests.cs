@@ -24,26 +24,10 @@ public class GameTests {
 		Scenes.Load(scene);
 	}
 
-	static void Wait(float seconds)
-	{
-		for (int i = 0; i < Math.Round(seconds * 10); i++)
-			Host.Frame(0.1f);
-	}
-
-	static void Hold(float seconds, params KeyCode[] keys)
-	{
-		foreach (KeyCode key in keys)
-			Host.Press(key);
-		Wait(seconds);
-		foreach (KeyCode key in keys)
-			Host.Release(key);
-		Wait(0.1f);
-	}
-
 	static void Click(float x, float y)
 	{
 		Host.Click(x, y);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 	}
 
 	static string Drawn => string.Join(", ", Host.Drawn);
@@ -57,16 +41,16 @@ public class GameTests {
 		Play("Pigeon");
 		PlayerPrefs.SetString("Sound", "enabled");
 		AudioListener.pause = true;
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal("PigonText", Drawn);
 		Assert.Equal(1, Printed("hide the banner"));
 		Assert.False(AudioListener.pause);
 		Assert.Equal("(156.00, 22.00, 274.00)", Player.position.ToString());
 		Assert.Equal(MathF.Sin(-10 * MathF.PI / 180), Player.forward.x, 3);
 		Assert.Equal("1", Waves);
-		Wait(4.8f);
+		Scenes.Wait(4.8f);
 		Assert.Equal("PigonText", Drawn);
-		Wait(0.5f);
+		Scenes.Wait(0.5f);
 		Assert.Equal(string.Format(Hud, "0/2", 0, 1, "00:50"), Drawn);
 	}
 
@@ -78,7 +62,7 @@ public class GameTests {
 			Play("Duck");
 			PlayerPrefs.SetString("Sound", sound);
 			AudioListener.pause = false;
-			Wait(0.1f);
+			Scenes.Wait(0.1f);
 			Assert.True(AudioListener.pause, sound);
 		}
 	}
@@ -87,12 +71,12 @@ public class GameTests {
 	public void ScoreAboveFiveMovesToWaveTwoAndLeavesTheZoom()
 	{
 		Play("Pigeon");
-		Wait(5.5f);
+		Scenes.Wait(5.5f);
 		Gun gun = GameObject.Find("Player").GetComponent<Gun>();
 		gun.Zoom();
 		Assert.Equal(20, gun.GetComponent<Camera>().fieldOfView);
 		PlayerPrefs.SetInt("CurrentScore", 6);
-		Wait(0.2f);
+		Scenes.Wait(0.2f);
 		Assert.Equal(string.Format(Hud, "0/3", 6, 2, "01:00"), Drawn);
 		Assert.Equal("2", Waves);
 		Assert.Equal("(165.00, 27.00, 268.00)", Player.position.ToString());
@@ -106,12 +90,12 @@ public class GameTests {
 	{
 		Play("Crow");
 		PlayerPrefs.SetInt("TotalCash", 50);
-		Wait(5.5f);
+		Scenes.Wait(5.5f);
 		foreach (var (score, wave, birds, clock, cash) in new[] { (5, 1, 2, "00:50", 50), (6, 2, 3, "01:00", 50), (20, 2, 3, "01:00", 50),
 			(21, 3, 4, "01:20", 50), (41, 4, 5, "01:40", 50), (66, 5, 6, "01:40", 66), (100, 5, 6, "01:40", 66) })
 		{
 			PlayerPrefs.SetInt("CurrentScore", score);
-			Wait(0.2f);
+			Scenes.Wait(0.2f);
 			Assert.Equal(string.Format(Hud, "0/" + birds, score, wave, clock), Drawn);
 			Assert.Equal(wave.ToString(), Waves);
 			Assert.Equal(cash, PlayerPrefs.GetInt("TotalCash"));
@@ -122,19 +106,19 @@ public class GameTests {
 	public void ClockRunsOutToGameOverAndRestartRunsTheLevelAgain()
 	{
 		Play("Duck");
-		Wait(15.5f);
+		Scenes.Wait(15.5f);
 		Assert.Equal(string.Format(Hud, "0/2", 0, 1, "00:40"), Drawn);
-		Wait(40);
+		Scenes.Wait(40);
 		Assert.Equal("Bt_Pause, Semi-Transparent Black, game-Over, retry, menu", Drawn);
 		Assert.Equal(0, Time.timeScale);
-		Hold(0.1f, KeyCode.Escape);
+		Scenes.Hold(0.1f, KeyCode.Escape);
 		Assert.DoesNotContain("Game-Paused", Drawn);
 		Assert.Equal(1, Printed("interstitial"));
 
 		Click(700, 650);
-		Wait(5.5f);
+		Scenes.Wait(5.5f);
 		Assert.Equal(string.Format(Hud, "0/2", 0, 1, "00:50"), Drawn);
-		Wait(50);
+		Scenes.Wait(50);
 		Click(1150, 650);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
@@ -143,16 +127,16 @@ public class GameTests {
 	public void PauseStopsTheClockUntilResumed()
 	{
 		Play("Crow");
-		Wait(5.5f);
-		Hold(0.1f, KeyCode.Escape);
+		Scenes.Wait(5.5f);
+		Scenes.Hold(0.1f, KeyCode.Escape);
 		Assert.Equal("Bt_Pause, Semi-Transparent Black, Game-Paused, resume, retry, menu", Drawn);
-		Wait(3);
-		Hold(0.1f, KeyCode.Escape);
+		Scenes.Wait(3);
+		Scenes.Hold(0.1f, KeyCode.Escape);
 		Assert.Equal(string.Format(Hud, "0/2", 0, 1, "00:50"), Drawn);
 		Click(1800, 60);
-		Wait(3);
+		Scenes.Wait(3);
 		Click(1000, 800);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal(string.Format(Hud, "0/2", 0, 1, "00:50"), Drawn);
 		Assert.Equal(2, Printed("interstitial"));
 
@@ -161,7 +145,7 @@ public class GameTests {
 		Click(650, 500);
 		Assert.NotSame(before, Player);
 		Assert.Equal("Crow", Application.loadedLevelName);
-		Wait(5.5f);
+		Scenes.Wait(5.5f);
 		Click(1800, 60);
 		Click(1100, 500);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -173,9 +157,9 @@ public class GameTests {
 		foreach (var (level, next) in new[] { ("Pigeon", "Duck"), ("Duck", "Crow"), ("Crow", "Crow") })
 		{
 			Play(level);
-			Wait(5.5f);
+			Scenes.Wait(5.5f);
 			GameGUI.isLevelComplete = true;
-			Wait(0.1f);
+			Scenes.Wait(0.1f);
 			Assert.Equal("Bt_Pause, Semi-Transparent Black, LevelComplete, Next, retry, menu", Drawn);
 			Transform before = Player;
 			Click(950, 750);
@@ -190,12 +174,12 @@ public class GameTests {
 	public void LevelCompleteRestartsOrGoesToTheMainMenu()
 	{
 		Play("Duck");
-		Wait(5.5f);
+		Scenes.Wait(5.5f);
 		GameGUI.isLevelComplete = true;
 		Transform before = Player;
 		Click(650, 550);
 		Assert.NotSame(before, Player);
-		Wait(5.5f);
+		Scenes.Wait(5.5f);
 		GameGUI.isLevelComplete = true;
 		Click(1150, 550);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -206,7 +190,7 @@ public class GameTests {
 	{
 		Play("BirdSelection");
 		PlayerPrefs.SetInt("Level", 2);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal(1, Printed("show the banner"));
 		Click(700, 500);
 		Assert.Contains("Playy", Host.Drawn);
@@ -216,7 +200,7 @@ public class GameTests {
 		Assert.Equal(1, Printed("start the activity indicator"));
 
 		Play("BirdSelection");
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Click(100, 1000);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
@@ -232,7 +216,7 @@ public class GameTests {
 			{
 				Play("BirdSelection");
 				PlayerPrefs.SetInt("Level", level);
-				Wait(0.1f);
+				Scenes.Wait(0.1f);
 				Assert.Equal(Math.Min(3, 4 - level), Host.Drawn.Count(d => d == "lock"));
 				Click(x, 500);
 				Assert.Contains(level >= needs ? "Playy" : "Play_locked", Host.Drawn);
@@ -249,16 +233,16 @@ public class GameTests {
 		Transform bird = GameObject.Find("Wave1").transform;
 		foreach (string at in new[] { "(170.00, 31.00, 250.00)", "(170.00, 31.00, 270.00)", "(150.00, 31.00, 270.00)" })
 		{
-			Wait(0.4f);
+			Scenes.Wait(0.4f);
 			Assert.Equal(at, bird.position.ToString());
 		}
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal("(153.54, 31.00, 266.46)", bird.position.ToString());
 
 		BirdScript.BirdMovement = false;
 		try
 		{
-			Wait(1);
+			Scenes.Wait(1);
 			Assert.Equal("(153.54, 31.00, 266.46)", bird.position.ToString());
 		}
 		finally
@@ -272,16 +256,16 @@ public class GameTests {
 	{
 		Play("Duck");
 		PlayerPrefs.SetInt("picnumber", 7);
-		Hold(0.1f, KeyCode.C);
-		Hold(0.1f, KeyCode.C);
+		Scenes.Hold(0.1f, KeyCode.C);
+		Scenes.Hold(0.1f, KeyCode.C);
 		Assert.Equal(1, Printed("Screenshoots\\7.png"));
 		Assert.Equal(1, Printed("Screenshoots\\8.png"));
 		Assert.Equal(9, PlayerPrefs.GetInt("picnumber"));
 
 		Camera view = GameObject.Find("FreeCamera").GetComponent<Camera>();
-		Hold(0.1f, KeyCode.P);
+		Scenes.Hold(0.1f, KeyCode.P);
 		Assert.Equal((0f, true, 1000f), (Time.timeScale, view.enabled, view.depth));
-		Hold(0.1f, KeyCode.P);
+		Scenes.Hold(0.1f, KeyCode.P);
 		Assert.Equal((1f, false, -1000f), (Time.timeScale, view.enabled, view.depth));
 	}
 
@@ -300,20 +284,20 @@ public class GameTests {
 			(new[] { KeyCode.Q }, "(152.00, 33.20, 255.00)"),
 			(new[] { KeyCode.E }, "(152.00, 31.60, 255.00)") })
 		{
-			Hold(0.4f, keys);
+			Scenes.Hold(0.4f, keys);
 			Assert.Equal(at, view.position.ToString());
 		}
 
 		Host.MoveMouse(10, 0);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal("(1.00, 0.00, 0.00)", view.forward.ToString());
 		Host.MoveMouse(0, 5);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal("(0.71, 0.71, 0.00)", view.forward.ToString());
 		Host.MoveMouse(0, 100);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Host.MoveMouse(0, 100);
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal("(0.00, 1.00, 0.00)", view.forward.ToString());
 	}
 
@@ -321,7 +305,7 @@ public class GameTests {
 	public void MainMenuStartsUnityAdsAndShowsAnAd()
 	{
 		Play("MainMenu");
-		Wait(0.1f);
+		Scenes.Wait(0.1f);
 		Assert.Equal(1, Printed("Unity Ads: started with game id YOUR_UNITY_ADS_GAME_ID"));
 		Assert.Equal(1, Printed("Unity Ads: would show an ad"));
 	}
