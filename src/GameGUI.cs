@@ -89,8 +89,6 @@ public class GameGUI : MonoBehaviour {
 		isGameOver=false;
 		isLevelComplete=false;
 		isStart=false;
-		// Game over leaves the time scale at zero, and the engine keeps it across scene loads.
-		Time.timeScale = 1;
 		// Font size scales with the shorter screen side, e.g. 1080 / 36 = 30 on a 1920x1080
 		// screen.
 		guiSkin.customStyles[0].fontSize =  GetFontSize(36); 
@@ -364,11 +362,14 @@ public class GameGUI : MonoBehaviour {
 	
 	void OnGUI(){
 		
-		// startTime counts down in OnGUI, which may run several times per frame, so the five
-		// seconds can pass faster than real time.
+		// OnGUI may run several times per frame, so startTime only counts down on the repaint,
+		// which comes once a frame.
 		if (startTime > 0)  
     	{
+        	if (Event.current.type == EventType.Repaint)
+        	{
         	startTime -= Time.deltaTime; 
+        	}
 			isStart=false;
 			GUI.DrawTexture(new Rect(Screen.width * 0.3f, Screen.height *0.3f , Screen.width *0.4f, Screen.height *0.4f), Objective);
     	}
@@ -507,6 +508,8 @@ public class GameGUI : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.325f, Screen.height *0.55f , Screen.width *0.14f, Screen.height *0.14f), texRestart,guiSkin.customStyles[0]))
 				{
 				isGameOver=false;
+				// Game over froze the time scale, and the engine keeps it across scene loads.
+				Time.timeScale = 1;
 				Application.LoadLevel(Application.loadedLevel);
 				}
 			
@@ -514,6 +517,7 @@ public class GameGUI : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.555f, Screen.height *0.55f , Screen.width *0.14f, Screen.height *0.14f), texMainMenu,guiSkin.customStyles[0]))
 				{
 				isGameOver=false;
+				Time.timeScale = 1;
 				Application.LoadLevel(0);
 				}
 		}

@@ -202,7 +202,8 @@ public class SelectionBird : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the native spinner for a fixed 5 seconds, however long loading takes.
+	/// Shows the native spinner for 5 seconds, or until the scene load destroys this object and
+	/// ends the coroutine.
 	/// </summary>
 	IEnumerator showLoadingLevels()
 	{
@@ -210,5 +211,14 @@ public class SelectionBird : MonoBehaviour {
 		Handheld.StartActivityIndicator();
 		yield return new WaitForSeconds(5);
 		Handheld.StopActivityIndicator();
+	}
+
+	// The spinner outlives this screen, so it is stopped here.
+	void OnDestroy ()
+	{
+		if (Loading)
+		{
+			Handheld.StopActivityIndicator();
+		}
 	}
 }

@@ -72,7 +72,7 @@ public class screenshotcam : MonoBehaviour
                 transform.position += transform.right * normalMoveSpeed * Input.GetAxisRaw("Horizontal") * 0.1f;
           }
                 
-          if (Input.GetKey(KeyCode.Q)) { transform.position += transform.up * climbSpeed * 0.2f; }
+          if (Input.GetKey(KeyCode.Q)) { transform.position += transform.up * climbSpeed * 0.1f; }
           if (Input.GetKey(KeyCode.E)) { transform.position -= transform.up * climbSpeed * 0.1f; }
 
           if (Input.GetKeyDown(KeyCode.End))

@@ -24,6 +24,16 @@ namespace UnityEngine {
 		public Texture2D background;
 	}
 
+	public enum EventType {
+		Repaint
+	}
+
+	// The host calls OnGUI once a frame, as the repaint.
+	public class Event {
+		public static Event current { get; } = new Event ();
+		public EventType type => EventType.Repaint;
+	}
+
 	public static class GUI {
 		public static GUISkin skin { get; set; }
 

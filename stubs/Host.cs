@@ -38,9 +38,11 @@ namespace UnityEngine {
 			PlayerPrefs.Clear ();
 		}
 
-		// Drops every object and coroutine and builds the scene.
+		// Destroys every object (OnDestroy), drops every coroutine and builds the scene.
 		public static void Load (string scene)
 		{
+			foreach (MonoBehaviour b in objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ())
+				Call (b, "OnDestroy");
 			objects.Clear ();
 			coroutines.Clear ();
 			Application.loadedLevel = Array.IndexOf (Scenes, scene);

@@ -121,6 +121,7 @@ public class GameTests {
 		Scenes.Wait(50);
 		Click(1150, 650);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -281,8 +282,8 @@ public class GameTests {
 			(new[] { KeyCode.RightControl, KeyCode.S }, "(160.00, 30.00, 255.00)"),
 			(new[] { KeyCode.D }, "(164.00, 30.00, 255.00)"),
 			(new[] { KeyCode.LeftShift, KeyCode.LeftArrow }, "(152.00, 30.00, 255.00)"),
-			(new[] { KeyCode.Q }, "(152.00, 33.20, 255.00)"),
-			(new[] { KeyCode.E }, "(152.00, 31.60, 255.00)") })
+			(new[] { KeyCode.Q }, "(152.00, 31.60, 255.00)"),
+			(new[] { KeyCode.E }, "(152.00, 30.00, 255.00)") })
 		{
 			Scenes.Hold(0.4f, keys);
 			Assert.Equal(at, view.position.ToString());
