@@ -41,7 +41,7 @@ namespace UnityEngine {
 		// Destroys every object (OnDestroy), drops every coroutine and builds the scene.
 		public static void Load (string scene)
 		{
-			foreach (MonoBehaviour b in objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ())
+			foreach (MonoBehaviour b in Behaviours ())
 				Call (b, "OnDestroy");
 			objects.Clear ();
 			coroutines.Clear ();
@@ -76,7 +76,7 @@ namespace UnityEngine {
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Drawn.Clear ();
-			List<MonoBehaviour> behaviours = objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
+			List<MonoBehaviour> behaviours = Behaviours ();
 			foreach (MonoBehaviour b in behaviours)
 				if (Live (b) && !b.started) {
 					b.started = true;
@@ -103,6 +103,8 @@ namespace UnityEngine {
 				Load (scene);
 			}
 		}
+
+		static List<MonoBehaviour> Behaviours () => objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
 
 		static bool Live (MonoBehaviour b) => b.gameObject.active && b.enabled;
 
