@@ -38,7 +38,7 @@ public class GameGUI : MonoBehaviour {
 	public static bool isGameOver;
 	public static bool isLevelComplete;
 	private bool isStart;
-	public UnityEngine.GUISkin guiSkin;
+	public GUISkin guiSkin;
 	private float temp;
 	private float PauseStrt;
 	private float PauseEnd;
@@ -126,7 +126,7 @@ public class GameGUI : MonoBehaviour {
 		
 		// levelName picks the objective texture and the spawn pose in WaveReset, and the next
 		// scene after level complete.
-		levelName = Application.loadedLevelName.ToString();
+		levelName = Application.loadedLevelName;
 
 			        // WaveReset runs after the wave objects are found and levelName is set, since
 			        // it uses both.
