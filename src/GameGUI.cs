@@ -40,8 +40,8 @@ public class GameGUI : MonoBehaviour {
 	private bool isStart;
 	public GUISkin guiSkin;
 	private float temp;
-	private float PauseStrt;
-	private float PauseEnd;
+	private float PauseStart;
+	private float PausedTime;
 	public static int hitted;
 	private int total;
 	private float displayMinutes;
@@ -197,14 +197,14 @@ public class GameGUI : MonoBehaviour {
 		if(isPause)
 		{
 		AdsManager.ShowAdmobInterstitial();
-		PauseStrt= Time.time;
+		PauseStart= Time.time;
 		}	
 			
 		if(!isPause)
 		{
 		isPause=false;
-		// PauseEnd adds up the time spent paused.
-		PauseEnd = (Time.time - PauseStrt)+ PauseEnd;
+		// PausedTime adds up the time spent paused.
+		PausedTime = (Time.time - PauseStart)+ PausedTime;
 		}
 		
 		}
@@ -398,7 +398,7 @@ public class GameGUI : MonoBehaviour {
 		if(GUI.Button(new Rect(Screen.width * 0.89f, Screen.height *0.02f , Screen.width *0.1f, Screen.height *0.1f), Pauselogo,guiSkin.customStyles[0]))
 		{
 		isPause= true;
-		PauseStrt= Time.time;
+		PauseStart= Time.time;
 		AdsManager.ShowAdmobInterstitial();
 		}
 		
@@ -440,7 +440,7 @@ public class GameGUI : MonoBehaviour {
 
 				{
 				isPause=false;
-				PauseEnd = (Time.time - PauseStrt)+ PauseEnd;
+				PausedTime = (Time.time - PauseStart)+ PausedTime;
 				}	
 
 		
