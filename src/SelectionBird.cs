@@ -57,8 +57,8 @@ public class SelectionBird : MonoBehaviour {
 
 		// Width and height both scale with screen width so buttons stay square on any aspect
 		// ratio.
-		DuckRect = new Rect (w*0.1f, h*0.38f, w*0.18f,w*0.18f);
-		PigeonRect = new Rect (w*0.3f, h*0.38f, w*0.18f,w*0.18f);
+		PigeonRect = new Rect (w*0.1f, h*0.38f, w*0.18f,w*0.18f);
+		DuckRect = new Rect (w*0.3f, h*0.38f, w*0.18f,w*0.18f);
 		CrowRect = new Rect (w*0.5f, h*0.38f, w*0.18f,w*0.18f);
 		HawkRect = new Rect (w*0.7f, h*0.38f, w*0.18f,w*0.18f);
 		PlayRect = new Rect (w*0.75f, h*0.885f, w*0.2f,w*0.07f);
@@ -100,7 +100,7 @@ public class SelectionBird : MonoBehaviour {
 		GUI.Box(new Rect(w*0.5f, h*0.38f, w*0.18f,w*0.18f), string.Empty, Crow);
 		GUI.Box(new Rect(w*0.7f, h*0.38f, w*0.18f,w*0.18f), string.Empty, Hawk);
 		// This button sits under the Pigeon image, so it selects "Pigeon" and needs level 1.
-		if (GUI.Button (DuckRect, Bird, guiSkin.customStyles[0]))
+		if (GUI.Button (PigeonRect, Bird, guiSkin.customStyles[0]))
 		{
 			AudioSource.PlayClipAtPoint (playClickSound, transform.position);
 			levelName = "Pigeon";
@@ -112,7 +112,7 @@ public class SelectionBird : MonoBehaviour {
 
 		}
 		// Under the Duck image; selects "Duck" and needs level 2.
-		if (GUI.Button (PigeonRect, Bird, guiSkin.customStyles[0]))
+		if (GUI.Button (DuckRect, Bird, guiSkin.customStyles[0]))
 		{
 			AudioSource.PlayClipAtPoint (playClickSound, transform.position);
 			levelName = "Duck";
