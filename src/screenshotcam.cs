@@ -7,7 +7,7 @@ using UnityEngine;
 public class screenshotcam : MonoBehaviour
 {
     /// <summary>
-    /// Not used by the code shown.
+    /// Not read by any of these scripts.
     /// </summary>
     public static int counter = 0;
    
